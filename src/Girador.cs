@@ -11,7 +11,7 @@ public class Girador : MonoBehaviour {
 	public bool MovCubo;
 	public float tiempoMovCub;
 	public GameObject Cubo;
-	public SwipeManager swipe;
+	public NuevoSwipeManager swipe;
 	public bool GiroLibre;
 
 	float tiempoMovInicio;
