@@ -74,7 +74,7 @@ public class EscenaNivel
         bloquea.transform.localScale = new Vector3(40, 40, 1);
         bloquea.AddComponent<BoxCollider>().enabled = false;
 
-        foreach (var n in new[] { "sombra", "Direccionador", "Salir" }) Obj(n);
+        foreach (var n in new[] { "sombra", "Direccionador" }) Obj(n);
         Con<Button>("Salir");
         foreach (var n in new[] { "shin", "MusicGame", "BUTTON2" }) Con<AudioSource>(n);
         Con<Animator>("Blanco");

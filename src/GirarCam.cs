@@ -67,9 +67,9 @@ public class GirarCam : MonoBehaviour {
 			elapsed += Time.deltaTime;
 			yield return null;
 		}       
-		Cubo.transform.parent = null;
 		// Sets the exact target because the loop stops just short of elapsed equal to duration.
 		transform.rotation = to;
+		Cubo.transform.parent = null;
 		Rotando = false;
 
 		Invoke("Avanzar", 0.4f);

@@ -17,8 +17,8 @@ public record App(string Nombre, string Descripcion, string Imagen, string Enlac
 
 public class GameServer
 {
-    // Floor of three stones, the player block at one end above it, the goal at the other: "kind|x|y|z|" per block.
-    public const string NivelBase = "1|-1|0|0|\n1|0|0|0|\n1|1|0|0|\n0|-1|1|0|\n2|1|1|0|\n";
+    // A stone, the player block on it and the goal three blocks away (blocks 2 units apart): "kind|x|y|z|" per block.
+    public const string NivelBase = "1|0|0|0|0|0|2|0|2|0|2|6|";
     // A 1x1 white PNG.
     static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
 
