@@ -6,7 +6,6 @@ using static EscenaNivel;
 
 public class InicioTests : Prueba
 {
-    static string Escena => SceneManager.GetActiveScene().name;
 
     static Camera Camara()
     {
@@ -25,9 +24,9 @@ public class InicioTests : Prueba
         PlayerPrefs.SetInt("PM", pm);
         Con<IntroBanner>("Banner");
         Host.Run(1.9f);
-        Assert.NotEqual(escena, Escena);
+        Assert.NotEqual(escena, EscenaActiva);
         Host.Run(0.2f);
-        Assert.Equal(escena, Escena);
+        Assert.Equal(escena, EscenaActiva);
         Assert.Equal(carga, PlayerPrefs.GetString("Carga"));
         SinErrores();
     }
@@ -44,7 +43,7 @@ public class InicioTests : Prueba
         s.first = primera;
         Clic(b);
         Assert.Equal("EN", PlayerPrefs.GetString("IDIOMA"));
-        Assert.Equal(escena, Escena);
+        Assert.Equal(escena, EscenaActiva);
         int p = primera ? 1 : 0;
         Assert.Equal(new[] { p, p, p }, new[] { PlayerPrefs.GetInt("PM"), PlayerPrefs.GetInt("primeraPartida"), PlayerPrefs.GetInt("Level") });
         Assert.Equal(primera ? "" : "Menu", PlayerPrefs.GetString("Carga"));
@@ -72,9 +71,9 @@ public class InicioTests : Prueba
         b.GO();
         Assert.False(b.boton.activeSelf);
         Host.Run(2.9f);
-        Assert.Equal("", Escena);
+        Assert.Equal("", EscenaActiva);
         Host.Run(0.2f);
-        Assert.Equal("loading", Escena);
+        Assert.Equal("loading", EscenaActiva);
         Assert.Equal("1", PlayerPrefs.GetString("Carga"));
         SinErrores();
     }
@@ -87,7 +86,7 @@ public class InicioTests : Prueba
         Host.SceneLoader = n => m = n == "Menu" ? Menu() : null;
         Con<Cargando>("Cargando");
         Host.Run(1);
-        Assert.Equal("Menu", Escena);
+        Assert.Equal("Menu", EscenaActiva);
         Assert.Equal(1, m.nivel);
         Assert.False(m.evento);
         SinErrores();

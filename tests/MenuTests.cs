@@ -7,7 +7,6 @@ using Xunit;
 
 public class MenuTests : Prueba
 {
-    static string Escena => SceneManager.GetActiveScene().name;
     static int Pref(string k) => PlayerPrefs.GetInt(k);
 
     static SwipeMenu Abre()
@@ -138,9 +137,9 @@ public class MenuTests : Prueba
         Clic(m.NivelesObject[1]);
         Assert.Equal(0, GameObject.Find("MUSICA").GetComponent<AudioSource>().volume);
         Host.Run(1.4f);
-        Assert.Equal("", Escena);
+        Assert.Equal("", EscenaActiva);
         Host.Run(0.2f);
-        Assert.Equal("1", Escena);
+        Assert.Equal("1", EscenaActiva);
         Assert.Equal((1, 1), (Pref("LevelGeneral"), Pref("Level")));
         Assert.Equal((anuncios, contadorFinal), (ads.Shown - antes, Pref("contadorpubli")));
         SinErrores();
@@ -160,7 +159,7 @@ public class MenuTests : Prueba
         Assert.Equal("in", panel.GetComponent<Animator>().Triggers.Last());
         Assert.Equal("34", panel.transform.GetChild(4).GetComponent<Text>().text);
         Host.Run(2);
-        Assert.Equal("", Escena);
+        Assert.Equal("", EscenaActiva);
         m.ComprarLevel();
         Host.Run(3);
         Assert.Equal("out", panel.GetComponent<Animator>().Triggers.Last());

@@ -264,10 +264,8 @@ public class NivelTests : Prueba
         c.Cubo = Obj("CuboCam", c.gameObject);
         c.duracion = 0.5f;
         Host.Frame();
-        Host.KeyDown(KeyCode.A);
-        Host.Frame();
-        Host.KeyDown(KeyCode.W);
-        Host.Frame();
+        Pulsa(KeyCode.A);
+        Pulsa(KeyCode.W);
         Assert.True(g.swipe.Deteccion);
         Host.Run(2.5f);
         Assert.Equal(1, e.Estado.Movimientos);

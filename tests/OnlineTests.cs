@@ -231,12 +231,10 @@ public class OnlineTests : Prueba
         Assert.Equal(3, GameObject.Find("NIVEL").transform.childCount - 1);
         Assert.True(GameObject.Find("Player") && GameObject.Find("Meta"));
         Assert.False(g.GestorDeDatos.activeSelf);
-        Host.KeyDown(KeyCode.G);
-        Host.Frame();
+        Pulsa(KeyCode.G);
         Assert.Equal("3", e.Estado.TextMov.text);
         Host.Run(3);
-        Host.KeyDown(KeyCode.G);
-        Host.Frame();
+        Pulsa(KeyCode.G);
         Assert.Equal("00:00", e.Estado.TextMov.text);
         Assert.Equal(":16", GameObject.Find("MiliSec").GetComponent<TextMesh>().text);
 

@@ -49,12 +49,6 @@ public class PistasTests : Prueba
         Assert.True(Host.RunUntil(() => Ruta.CaminoPreparado, 5));
     }
 
-    void Escape()
-    {
-        Host.KeyDown(KeyCode.Escape);
-        Host.Frame();
-    }
-
     [Fact]
     public void PistaTresCobraYResuelveElNivel()
     {
@@ -162,10 +156,10 @@ public class PistasTests : Prueba
     {
         Nivel();
         Ayuda();
-        Escape();
+        Pulsa(KeyCode.Escape);
         Assert.Contains("1", Anim("SalirLevel").Triggers);
         Host.Run(2.5f);
-        Escape();
+        Pulsa(KeyCode.Escape);
         Assert.False(e.Pistas.PistasAbiertas);
         Assert.Contains("salir", Anim("Blanco").Triggers);
         Host.Run(1);
@@ -178,9 +172,9 @@ public class PistasTests : Prueba
     public void EscapeTrasMasDeTresSegundosSoloAvisa()
     {
         Nivel();
-        Escape();
+        Pulsa(KeyCode.Escape);
         Host.Run(3.5f);
-        Escape();
+        Pulsa(KeyCode.Escape);
         Host.Run(2);
         Assert.Equal("5", SceneManager.GetActiveScene().name);
         Assert.Equal(2, Anim("SalirLevel").Triggers.Count(t => t == "1"));

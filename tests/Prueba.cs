@@ -27,6 +27,15 @@ public abstract class Prueba
 
     protected static string Texto(int frase) => GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(frase);
 
+    protected static string EscenaActiva => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    // Presses the key for one frame.
+    protected static void Pulsa(KeyCode tecla)
+    {
+        Host.KeyDown(tecla);
+        Host.Frame();
+    }
+
     protected static void SinErrores() => Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
 
     // Presses and releases the mouse over the object, as seen by the camera.

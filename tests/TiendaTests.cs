@@ -36,7 +36,6 @@ public class TiendaTests : Prueba
 
     static GestorTienda TiendaMenu => GameObject.Find("IAP").GetComponent<GestorTienda>();
     static NotificationExample Aviso => GameObject.Find("Notificacion").GetComponent<NotificationExample>();
-    static void Escape() { Host.KeyDown(KeyCode.Escape); Host.Frame(); }
 
     [Fact]
     public void OpcionesAbrePanelesCierraYContacta()
@@ -49,7 +48,7 @@ public class TiendaTests : Prueba
             Clic(GameObject.Find(n));
         Assert.True(op.OpcionesAbiertas && op.Bloqueador.activeSelf);
         Assert.False(GameObject.Find("heagonoMenu").GetComponent<BoxCollider>().enabled);
-        Escape();
+        Pulsa(KeyCode.Escape);
         Assert.Equal(new[] { "Opciones", "Configuracion", "Idioma", "Reiniciar", "Idioma1", "Exit", "Exit", "Opciones", "Exit" }, panel.Triggers);
         Assert.Equal(new[] { "menu", "back", "menu", "back" }, rombo.Triggers);
         Assert.False(op.OpcionesAbiertas || op.Bloqueador.activeSelf);
@@ -111,7 +110,7 @@ public class TiendaTests : Prueba
         Clic(cruz);
         Assert.True(t.tiendaAbierta && menu.evento);
         Assert.False(anuncios.enabled || cruz.GetComponent<BoxCollider>().enabled);
-        Escape();
+        Pulsa(KeyCode.Escape);
         Assert.Equal(new[] { "abirtienda", "cerrartienda" }, t.GetComponent<Animator>().Triggers);
         Assert.False(t.tiendaAbierta || menu.evento);
         Assert.True(anuncios.enabled && cruz.GetComponent<BoxCollider>().enabled);
@@ -248,7 +247,7 @@ public class TiendaTests : Prueba
         var p = Valoracion();
         Host.Frame();
         p.Abrir();
-        Escape();
+        Pulsa(KeyCode.Escape);
         Assert.False(p.PuntuacionAbierta || menu.evento);
         Assert.Equal("Fade-out", p.GetComponent<Animator>().State);
         Assert.Equal(0, PlayerPrefs.GetInt("diamantes"));

@@ -24,16 +24,13 @@ public class EasyGoogleMobileAds : MonoBehaviour
     public class InterstitialManager
     {
         readonly Interstitial interstitial = new Interstitial();
-        public string[] TestDevices;
-        public string AdUnitId;
         /// <summary>How many interstitials the player has been shown: what the host's part sees.</summary>
         public int Shown;
 
-        public void SetTestDevices(bool test, string[] devices) { TestDevices = test ? devices : null; }
+        public void SetTestDevices(bool test, string[] devices) { }
 
         public void PrepareInterstitial(string adUnitId)
         {
-            AdUnitId = adUnitId;
             interstitial.loaded = true;
             interstitial.OnAdLoaded?.Invoke(interstitial, EventArgs.Empty);
         }

@@ -1,17 +1,14 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): a rewarded video that loads at once and plays through when shown.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        public readonly List<string> TestDevices = new List<string>();
-
         public class Builder
         {
             readonly AdRequest request = new AdRequest();
-            public Builder AddTestDevice(string deviceId) { request.TestDevices.Add(deviceId); return this; }
+            public Builder AddTestDevice(string deviceId) { return this; }
             public AdRequest Build() { return request; }
         }
     }
