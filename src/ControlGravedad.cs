@@ -159,7 +159,7 @@ public class ControlGravedad : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        if(giro.DoblePlayer == true && giro.readyPlayer1 == true)
+        if(giro.DoblePlayer == true && giro.readyPlayer1 == true && other.transform.tag == "Meta")
         { 
             giro.metaA = true;
             giro.DobleMeta();

@@ -197,8 +197,8 @@ public class ControlGravedad2 : MonoBehaviour {
 
 	void OnTriggerStay(Collider other){
 
-		// Reports goal B every physics step while resting inside any trigger in two-player mode.
-		if(giro.DoblePlayer && giro.readyPlayer2){
+		// Reports goal B every physics step while resting inside a goal in two-player mode.
+		if(giro.DoblePlayer && giro.readyPlayer2 && other.transform.tag == "Meta"){
 			giro.metaB = true;
 			giro.DobleMeta();
 		}

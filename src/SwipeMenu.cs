@@ -933,14 +933,14 @@ public class SwipeMenu : MonoBehaviour
             SaltrNivel.SetActive(true);
             if (!PlayerPrefs.HasKey("publicidad") && GameObject.Find("banner").GetComponent<EasyGoogleMobileAds>())
             {
-                GameObject.Find("banner").SetActive(false);
+                GameObject.Find("banner").GetComponent<EasyGoogleMobileAds>().enabled = false;
             }
             } else
         {
             SaltrNivel.SetActive(false);
             if (!PlayerPrefs.HasKey("publicidad") && GameObject.Find("banner").GetComponent<EasyGoogleMobileAds>())
             {
-                GameObject.Find("banner").SetActive(true);
+                GameObject.Find("banner").GetComponent<EasyGoogleMobileAds>().enabled = true;
 
             }
         }

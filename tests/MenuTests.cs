@@ -92,15 +92,17 @@ public class MenuTests : Prueba
         PlayerPrefs.SetInt("MundoSeleccionado", 2);
         PlayerPrefs.SetInt("Level", 10);
         PlayerPrefs.SetInt("des20", 1);
-        PlayerPrefs.SetInt("publicidad", 1); // with ads, Fluideza hides "banner" on level 20 and then fails to find it
         var m = Abre();
+        var banner = GameObject.Find("banner").GetComponent<EasyGoogleMobileAds>();
         Assert.True(m.SaltrNivel.activeSelf);
+        Assert.False(banner.enabled);
         Clic(m.SaltrNivel);
         Assert.True(Host.RunUntil(() => Pref("des21") == 1, 10));
         Assert.Equal((3, 1, 21), (m.MundoSeleccionado, m.nivel, m.NivelGeneral));
         Assert.Equal((3, 21), (Pref("MundoSeleccionado"), Pref("LevelGeneral")));
         Assert.Equal(Texto(100), GameObject.Find("Notificacion").GetComponent<NotificationExample>().title.text);
         Assert.True(m.NivelesObject[21].GetComponent<SimpleRotator>().enabled);
+        Assert.True(banner.enabled);
         SinErrores();
     }
 

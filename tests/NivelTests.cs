@@ -156,8 +156,11 @@ public class NivelTests : Prueba
         Pon(e.Bloque, 4, 0, 0);
         Pon(e.Player, 0, 2, 0, "Player1");
         Pon(p2, 4, 2, 0, "Player2");
-        Pon(e.Meta, 0, 2, 6);
-        Pon(e.Meta, 4, 2, 10);
+        // The first turn lays both blocks on plain blocks, the second on the goals.
+        Pon(e.Bloque, 0, 2, 6);
+        Pon(e.Bloque, 4, 2, 10);
+        Pon(e.Meta, 0, 8, 4);
+        Pon(e.Meta, 4, 8, 8);
         e.Giro.enabled = true;
         Host.Run(0.5f);
         Assert.True(e.Giro.DoblePlayer);
@@ -165,9 +168,13 @@ public class NivelTests : Prueba
         Assert.True(Host.RunUntil(() => e.Giro.readyPlayer1));
         Host.Run(0.2f);
         Assert.False(e.Giro.readyPlayer2);
-        Assert.False(e.Estado.nivelPasado);
-        Assert.True(Host.RunUntil(() => e.Estado.nivelPasado));
+        Assert.True(Host.RunUntil(() => e.Giro.readyPlayer2));
+        Host.Run(1);
         Assert.True(Pos("Player1") == new Vector3(0, -4, 2) && Pos("Player2") == new Vector3(4, -8, 2));
+        Assert.False(e.Estado.nivelPasado);
+        Arrastra(e, 0, 30);
+        Assert.True(Host.RunUntil(() => e.Estado.nivelPasado));
+        Assert.True(Vector3.Distance(Pos("Player1"), new Vector3(0, -6, -4)) < 0.1f && Vector3.Distance(Pos("Player2"), new Vector3(4, -6, -8)) < 0.1f);
         SinErrores();
     }
 
