@@ -49,6 +49,17 @@ public class GestorTienda : MonoBehaviour {
 
         LoadRewardBaseAd();
     }
+
+    // The video ad outlives the scene: the shop's listeners go with it.
+    void OnDestroy () {
+        RewardBasedVideoAd.Instance.OnAdLoaded -= HandleOnAdLoaded;
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdOpening -= HandleOnAdOpening;
+        RewardBasedVideoAd.Instance.OnAdStarted -= HandleOnAdStarted;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleOnAdRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= HandleOnAdClosed;
+        RewardBasedVideoAd.Instance.OnAdLeavingApplication -= HandleOnAdLeavingApplication;
+    }
 	
 	// Update is called once per frame
 	void Update () {

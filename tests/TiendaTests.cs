@@ -13,12 +13,10 @@ using static EscenaNivel;
 
 public class TiendaTests : Prueba
 {
-    // A fresh app start: the store controller and the video ad's listeners are static and outlive earlier tests' scenes.
+    // A fresh app start: the store controller is static and outlives earlier tests' scenes.
     public TiendaTests()
     {
         typeof(IAPManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        foreach (var f in typeof(RewardBasedVideoAd).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(RewardBasedVideoAd.Instance, null);
         UnityPurchasing.Prices["pack240"] = "0,99 €";
         UnityPurchasing.Prices["pack1680"] = "4,99 €";
         UnityPurchasing.Prices["pack3650"] = "9,99 €";
@@ -167,12 +165,16 @@ public class TiendaTests : Prueba
     [Fact]
     public void VideoRecompensadoAbona25()
     {
-        Escena();
-        TiendaMenu.DiamantesGratisAnuncios();
-        Host.Run(3);
-        Assert.Equal(25, PlayerPrefs.GetInt("diamantes"));
-        Assert.Equal(Texto(95), Aviso.message.text);
-        Assert.Equal("25", TiendaMenu.DiamantesText.text);
+        // One video on each of three menu visits.
+        for (int i = 1; i <= 3; i++)
+        {
+            Escena();
+            TiendaMenu.DiamantesGratisAnuncios();
+            Host.Run(3);
+            Assert.Equal(25 * i, PlayerPrefs.GetInt("diamantes"));
+            Assert.Equal(Texto(95), Aviso.message.text);
+            Assert.Equal((25 * i).ToString(), TiendaMenu.DiamantesText.text);
+        }
         SinErrores();
     }
 

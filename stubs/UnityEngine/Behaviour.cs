@@ -99,6 +99,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The last run ends as an app quits: its objects are disabled and destroyed.
+            pendingScene = null; SceneLoader = null; busy++;
+            foreach (var g in objects.Where(g => g.transform.parent is null).ToList()) Kill(g);
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             objects.Clear(); scripts.Clear(); routines.Clear(); timers.Clear(); doomed.Clear();
             pendingScene = null; busy = frame = 0; now = 0; Time.deltaTime = 0; scene = "";
@@ -327,6 +330,7 @@ namespace UnityEngine
             {
                 var all = Tree(g);
                 foreach (var x in all.Where(x => x.Live).ToList()) Switch(x, false);
+                foreach (var m in all.SelectMany(x => x.comps.OfType<MonoBehaviour>()).Where(m => m.awoken && !m.destroyed).ToList()) m.Send("OnDestroy");
                 foreach (var x in all) { x.destroyed = true; foreach (var c in x.comps) c.destroyed = true; }
                 g.transform.parentTransform?.children.Remove(g.transform);
             }
@@ -334,6 +338,7 @@ namespace UnityEngine
             {
                 if (c is Transform) return;
                 if (c is MonoBehaviour m && m.Live) Off(m);
+                if (c is MonoBehaviour d && d.awoken) d.Send("OnDestroy");
                 c.destroyed = true;
                 c.gameObject.comps.Remove(c);
             }
