@@ -106,7 +106,7 @@ nivelText=string.Empty;
 				escogeObj = 2;
 			}
 
-			nivelText+=escogeObj.ToString() + "|" + x.ToString() + "|" + y.ToString() + "|" + z.ToString() + "|\n";
+			nivelText+=escogeObj.ToString() + "|" + x.ToString() + "|" + y.ToString() + "|" + z.ToString() + "|";
 		}
        WWW conexion;
             if(Online){

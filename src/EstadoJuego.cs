@@ -91,8 +91,6 @@ public class EstadoJuego : MonoBehaviour {
 	}
 	void Update(){
 
-		if(Input.GetKeyDown(KeyCode.G)){
-		// The timer only changes on frames where G is pressed.
 		if(cuentaAtras){
 			contador -= Time.deltaTime;
 			TextMov.text = contador.ToString("0");
@@ -106,7 +104,6 @@ public class EstadoJuego : MonoBehaviour {
 				TextMov.text = ts.Minutes.ToString("00") + ":" + ts.Seconds.ToString("00");
 				milisec.text =  ":" + ts.Milliseconds.ToString("00");
 			}
-		}
 
 		if(GameObject.Find("MusicGame")){
 			if(GameObject.Find("MusicGame").GetComponent<AudioSource>().volume < Volumenmusic){

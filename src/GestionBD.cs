@@ -309,7 +309,6 @@ public class GestionBD : MonoBehaviour
     }
  IEnumerator Registrar(){
      int cuentasCreadas = PlayerPrefs.GetInt("CuentasCreadas");
-     PlayerPrefs.SetInt("CuentasCreadas", 0);
     if(emailReg.text.IndexOf('@') < 1 || emailReg.text.IndexOf('.') < 1 )
     {
          Notificacion.ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(69), GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(60), 0);

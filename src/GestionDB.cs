@@ -27,10 +27,10 @@ public IEnumerator Login(string id,string host,string nombre,string mail) {
         yield return comprobarDatos;
         if (comprobarDatos.text!="200"){
             print("CREANDO USUARIO NUEVO");
-            if(initFB){
+            if(initFB || initGoogle){
              idPrisaLia=Random.Range(100000000,999999999).ToString();
-            WWW conexion = new WWW("http://gamebackend.example/rewards/registro.php?idfb="+WWW.EscapeURL(id)+
-            "&idgoogle= NULL"+
+            WWW conexion = new WWW("http://gamebackend.example/rewards/registro.php?idfb="+(initFB ? WWW.EscapeURL(id) : " NULL")+
+            "&idgoogle="+(initFB ? " NULL" : WWW.EscapeURL(id))+
             "&idprisalia=ka-"+idPrisaLia+
             "&nickname= CHANGE NICK"+
             "&name="+WWW.EscapeURL(nombre)+

@@ -132,8 +132,12 @@ public class OnlineTests : Prueba
         if (frase == 66) Servidor.AddUser(user, "otra1", "t@b.com");
         PlayerPrefs.SetInt("CuentasCreadas", cuentas);
         var g = Escena();
-        Registrar(g, user, pass, mail);
-        Aviso(69, Texto(frase));
+        // Refused again on a second press.
+        for (int i = 0; i < 2; i++)
+        {
+            Registrar(g, user, pass, mail);
+            Aviso(69, Texto(frase));
+        }
         Assert.True(g.RegistrarObj.activeSelf);
         Assert.Equal(frase == 66 ? 1 : 0, Servidor.Usuarios.Count(u => u.Nombre == user));
     }
@@ -227,16 +231,14 @@ public class OnlineTests : Prueba
         // The challenge button calls GestionBD.Reto and EstadoJuego.Reto.
         g.Reto();
         e.Estado.Reto();
-        Host.Run(1);
+        float inicio = Time.time + 3.5f;
+        Host.Run(1.5f);
         Assert.Equal(3, GameObject.Find("NIVEL").transform.childCount - 1);
         Assert.True(GameObject.Find("Player") && GameObject.Find("Meta"));
         Assert.False(g.GestorDeDatos.activeSelf);
-        Pulsa(KeyCode.G);
-        Assert.Equal("3", e.Estado.TextMov.text);
-        Host.Run(3);
-        Pulsa(KeyCode.G);
-        Assert.Equal("00:00", e.Estado.TextMov.text);
-        Assert.Equal(":16", GameObject.Find("MiliSec").GetComponent<TextMesh>().text);
+        Assert.Equal("2", e.Estado.TextMov.text);
+        Host.Run(7.5f);
+        Assert.Equal("00:05", e.Estado.TextMov.text);
 
         var p = Host.WorldToScreen(e.Camara, e.Izquierda.transform.position);
         Host.MouseDown(p.x, p.y);
@@ -244,9 +246,11 @@ public class OnlineTests : Prueba
         for (int i = 1; i <= 10; i++) { Host.MouseMove(p.x, p.y + 30 * i); Host.Frame(); }
         Host.MouseUp();
         Assert.True(Host.RunUntil(() => e.Estado.nivelPasado, 10));
+        float tiempo = Time.time - inicio;
         var lista = GameObject.Find("ListContent").transform;
         Assert.True(Host.RunUntil(() => lista.childCount == 2, 2));
-        Assert.Equal("00:00:16", Servidor.Ranking[g.idUser]);
+        var record = Servidor.Ranking[g.idUser].Split(':').Select(int.Parse).ToArray();
+        Assert.Equal(tiempo, record[0] * 60 + record[1] + record[2] / 1000.0, 0.04);
         Assert.True(g.GestorDeDatos.activeSelf && g.RankinObj.activeSelf && !g.MenuObj.activeSelf);
         Assert.Equal(n, T(lista.GetChild(1), 0));
         SinErrores();
@@ -267,7 +271,7 @@ public class OnlineTests : Prueba
         for (int i = 0; i < 3; i++) Object.Instantiate(editor.CubosPrefabs[i], pos[i], Quaternion.identity).transform.parent = e.Nivel.transform;
         Host.KeyDown(KeyCode.G);
         Host.Run(0.3f);
-        Assert.Equal("0|0|2|0|\n1|0|0|0|\n2|0|2|6|\n", Servidor.CuboMes);
+        Assert.Equal("0|0|2|0|1|0|0|0|2|0|2|6|", Servidor.CuboMes);
 
         for (int i = 2; i >= 0; i--) Object.Destroy(e.Nivel.transform.GetChild(i).gameObject);
         Host.KeyDown(KeyCode.C);
@@ -275,7 +279,7 @@ public class OnlineTests : Prueba
         var nivel = e.Nivel.transform;
         Assert.Equal(3, nivel.childCount);
         for (int i = 0; i < 3; i++) Assert.True(nivel.GetChild(i).position == pos[i] && nivel.GetChild(i).tag == editor.CubosPrefabs[i].tag);
-        Assert.Equal("Player", nivel.GetChild(0).name);
+        Assert.Equal(("Player", "Meta"), (nivel.GetChild(0).name, nivel.GetChild(2).name));
         Assert.True(e.Giro.enabled && e.Giro.controlGravedad);
         SinErrores();
     }
@@ -297,9 +301,10 @@ public class OnlineTests : Prueba
     }
 
     [Theory]
-    [InlineData(false, "CHANGE NICK", "1")]
-    [InlineData(true, "Ana", "4")]
-    public void Recompensas(bool existe, string nick, string nivel)
+    [InlineData(false, "fb", "CHANGE NICK", "1")]
+    [InlineData(false, "Google", "CHANGE NICK", "1")]
+    [InlineData(true, "fb", "Ana", "4")]
+    public void Recompensas(bool existe, string host, string nick, string nivel)
     {
         string id = Unico();
         if (existe) Servidor.Rewards[id] = new UsuarioRewards("Ana", "ka-7", 4);
@@ -314,7 +319,7 @@ public class OnlineTests : Prueba
         var info = Obj("info", app);
         for (int i = 0; i < 3; i++) TextoUI("t" + i, info);
         dm.AppContenido = Host.Prefab(app);
-        db.StartCoroutine(db.Login(id, "fb", "Ana", "ana@correo.com"));
+        db.StartCoroutine(db.Login(id, host, "Ana", "ana@correo.com"));
         var lista = dm.Organizacion.transform;
         Assert.True(Host.RunUntil(() => lista.childCount == Servidor.Apps.Count, 3));
         Assert.Equal((nick, nivel), (db.nick, db.nivel));
