@@ -93,7 +93,7 @@ public class FastNav : MonoBehaviour
 
     void BuscaDirecciones(Vector3 DireccionMov)
     {
-        if (Physics.Raycast(transform.position, DireccionMov, out hit, 256f))
+        if (Physics.Raycast(transform.position, DireccionMov, out hit, 256f, 1 << 8))
         {
             // A hit closer than 1.3 means the neighbouring block is adjacent, so there is no move
             // in that direction.
@@ -210,9 +210,8 @@ public class FastNav : MonoBehaviour
         string tag = other.tag;
 		Debug.Log("Yo " + transform.name + " me he encontrado a " + other.name);
 
-        // && binds before ||. A Meta tag always records the goal, but a coin records it only while
-        // no goal has been recorded.
-        if (tag == "Meta" || tag == "coin" && !control.meta)
+        // The first spot that touches a goal (Meta or coin) is the one recorded.
+        if ((tag == "Meta" || tag == "coin") && !control.meta)
         {
 			
             control.objectMeta = gameObject;

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the player. Walks the block along the route that ControlRuta found, one quarter turn of the
-/// level per spot: 3 spots for hint 1, half the route for hint 2 and all of it for hint 3.
+/// level per spot (two for a spot straight above): 3 spots for hint 1, half the route for hint 2
+/// and all of it for hint 3.
 /// </summary>
 public class NavDirigida : MonoBehaviour
 {
@@ -36,16 +37,35 @@ public class NavDirigida : MonoBehaviour
 
             // The level is turned so that the next spot lies below the block.
             Vector3 d = rutas[i].transform.position - transform.position;
-            if (Mathf.Abs(d.x) > Mathf.Abs(d.z))
+            if (d.y > Mathf.Abs(d.x) + Mathf.Abs(d.z))
             {
-                giro.GiroManual(d.x < 0 ? "izquierda" : "derecha");
+                // A spot above is a step up beside a block: a first turn lays the block against
+                // it, a second one the same way makes the old up the new down.
+                RaycastHit respaldo;
+                foreach (Vector3 lado in new[] { Vector3.left, Vector3.right, Vector3.forward, Vector3.back })
+                {
+                    if (Physics.Raycast(transform.position, lado, out respaldo, 1.3f, 1 << 8))
+                    {
+                        d = lado;
+                        break;
+                    }
+                }
+                giro.GiroManual(Giro(d));
+                yield return new WaitUntil(() => !giro.PistasActivadas && !giro.BloqueoGENERAL);
             }
-            else
-            {
-                giro.GiroManual(d.z > 0 ? "delante" : "atras");
-            }
+            giro.GiroManual(Giro(d));
         }
         yield return new WaitUntil(() => !giro.PistasActivadas && !giro.BloqueoGENERAL);
         empezando = false;
+    }
+
+    // The quarter turn that brings the direction d down.
+    static string Giro(Vector3 d)
+    {
+        if (Mathf.Abs(d.x) > Mathf.Abs(d.z))
+        {
+            return d.x < 0 ? "izquierda" : "derecha";
+        }
+        return d.z > 0 ? "delante" : "atras";
     }
 }

@@ -17,9 +17,21 @@ public class PistasTests : Prueba
     static string Pos(GameObject g) => string.Join(",", new[] { g.transform.position.x, g.transform.position.y, g.transform.position.z }.Select(Mathf.RoundToInt));
 
     // The block at (0,2,0) reaches the goal at (0,6,12) in five quarter turns: +x, +z, -x, +y, +z.
-    void Nivel(bool meta = true)
+    static readonly (int, int, int, int)[] Cubos = { (0, 0, 0, 0), (1, 0, 2, 0), (0, 8, 2, 0), (0, 6, 2, 8), (0, -2, 2, 6), (0, 0, 8, 6), (2, 0, 6, 12) };
+
+    // A closed box of blocks on every spot with |x|, |y| or |z| = 6, three blocks inside, the block
+    // at (0,-4,0) and the goal at (-4,4,-4): the route has a step up beside a block.
+    static (int, int, int, int)[] Caja()
     {
-        var cubos = new[] { (0, 0, 0, 0), (1, 0, 2, 0), (0, 8, 2, 0), (0, 6, 2, 8), (0, -2, 2, 6), (0, 0, 8, 6), (2, 0, 6, 12) };
+        var r = Enumerable.Range(-3, 7).Select(i => i * 2).ToArray();
+        var caja = from x in r from y in r from z in r where Math.Max(Math.Abs(x), Math.Max(Math.Abs(y), Math.Abs(z))) == 6 select (0, x, y, z);
+        return caja.Concat(new[] { (0, 2, -4, 0), (0, -2, 2, 2), (0, 4, 0, -2), (1, 0, -4, 0), (2, -4, 4, -4) }).ToArray();
+    }
+
+    void Nivel(bool meta = true) => Nivel(meta ? Cubos : Cubos[..^1]);
+
+    void Nivel((int, int, int, int)[] cubos)
+    {
         Host.SceneLoader = n =>
         {
             if (n != "5") return;
@@ -29,7 +41,7 @@ public class PistasTests : Prueba
             Con<Reintentar>("Reintentar");
             Obj("bannerHijo", Con<ADMOB>("MUSICA").gameObject);
             var prefabs = new[] { e.Bloque, e.Player, e.Meta };
-            foreach (var (t, x, y, z) in meta ? cubos : cubos[..^1])
+            foreach (var (t, x, y, z) in cubos)
             {
                 var g = UnityEngine.Object.Instantiate(prefabs[t], new Vector3(x, y, z), Quaternion.identity);
                 g.transform.parent = e.Nivel.transform;
@@ -72,6 +84,21 @@ public class PistasTests : Prueba
         // Charged level 5 x 17 = 85, then 24 gems for three stars on a first clear.
         Assert.Equal(24, Diamantes);
         Assert.Equal(5, e.Estado.Movimientos);
+        SinErrores();
+    }
+
+    [Fact]
+    public void PistaTresSubeJuntoAUnBloque()
+    {
+        Nivel(Caja());
+        PlayerPrefs.SetInt("diamantes", 85);
+        Ayuda();
+        // Up beside (2,-4,0), then to the first spot that touches the goal; the rays pass the block's own box.
+        Assert.Equal("0,4,0 -4,4,0 -4,4,-2", string.Join(" ", Ruta.rutas.Select(Pos)));
+        Assert.DoesNotContain(new Vector3(0, -2, 0), Ruta.TodasLasRutas);
+        e.Pistas.Pista3();
+        Assert.True(Host.RunUntil(() => e.Estado.nivelPasado, 15));
+        Assert.Equal(4, e.Estado.Movimientos);
         SinErrores();
     }
 
