@@ -99,10 +99,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            // The last run ends as an app quits: its objects are disabled and destroyed.
-            pendingScene = null; SceneLoader = null; busy++;
+            // The last run ends as an app quits: its objects are disabled and destroyed, with no script's load or destroy carried out.
+            busy++;
             foreach (var g in objects.Where(g => g.transform.parent is null).ToList()) Kill(g);
-            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             objects.Clear(); scripts.Clear(); routines.Clear(); timers.Clear(); doomed.Clear();
             pendingScene = null; busy = frame = 0; now = 0; Time.deltaTime = 0; scene = "";
             Input.Clear(); Physics.Clear(); Shader.Clear();
@@ -337,8 +336,11 @@ namespace UnityEngine
             else if (o is Component c)
             {
                 if (c is Transform) return;
-                if (c is MonoBehaviour m && m.Live) Off(m);
-                if (c is MonoBehaviour d && d.awoken) d.Send("OnDestroy");
+                if (c is MonoBehaviour m)
+                {
+                    if (m.Live) Off(m);
+                    if (m.awoken) m.Send("OnDestroy");
+                }
                 c.destroyed = true;
                 c.gameObject.comps.Remove(c);
             }
