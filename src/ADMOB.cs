@@ -39,6 +39,7 @@ public class ADMOB : MonoBehaviour
         }
         print("ejecutndo we publi");
         EasyGoogleMobileAds.GetInterstitialManager().ShowInterstitial();
+        publiCargada = false;
     }
     void Update()
     {

@@ -121,7 +121,7 @@ public class ControlGravedad : MonoBehaviour
                 }
                 else if (hit.transform.tag == "Player")
                 {
-                    NuevaPos = new Vector3(Mathf.Round(transform.position.x), Mathf.Round(hit.transform.GetComponent<ControlGravedad2>().hit.transform.position.y), Mathf.Round(transform.position.z));
+                    NuevaPos = new Vector3(Mathf.Round(transform.position.x), Mathf.Round(hit.transform.GetComponent<ControlGravedad2>().hit.transform.position.y) + 4, Mathf.Round(transform.position.z));
                 }
                 else
                 {

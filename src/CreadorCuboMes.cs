@@ -105,15 +105,19 @@ nivelText=string.Empty;
 			{
 				escogeObj = 2;
 			}
+			else
+			{
+				continue;
+			}
 
 			nivelText+=escogeObj.ToString() + "|" + x.ToString() + "|" + y.ToString() + "|" + z.ToString() + "|";
 		}
        WWW conexion;
             if(Online){
-              conexion = new WWW("http://gamebackend.example/GravityBlock/actualizarCuboMes.php?datoslvl="+nivelText.ToString());
+              conexion = new WWW("http://gamebackend.example/GravityBlock/actualizarCuboMes.php?datoslvl="+WWW.EscapeURL(nivelText));
             }else{
 
-                conexion = new WWW("http://localhost/test/actualizarCuboMes.php?datoslvl="+nivelText.ToString());
+                conexion = new WWW("http://localhost/test/actualizarCuboMes.php?datoslvl="+WWW.EscapeURL(nivelText));
             }
             yield return conexion;
             if(conexion.text=="202"){

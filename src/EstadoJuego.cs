@@ -138,7 +138,9 @@ public class EstadoJuego : MonoBehaviour {
 			StartCoroutine(AceleraPArticulas(2,6,3));
 			
 
-			GameObject.Find("MusicGame").GetComponent<AudioSource>().volume = Mathf.Lerp(GameObject.Find("MusicGame").GetComponent<AudioSource>().volume,0,Time.deltaTime);
+			if(GameObject.Find("MusicGame")){
+				GameObject.Find("MusicGame").GetComponent<AudioSource>().volume = Mathf.Lerp(GameObject.Find("MusicGame").GetComponent<AudioSource>().volume,0,Time.deltaTime);
+			}
 		}
 	}
 

@@ -46,6 +46,8 @@ public class ExitLevel : MonoBehaviour {
 
 			}
 			else{
+				// The exit runs once: later presses are not read.
+				enabled = false;
 				SalirLevel();
 			}
 			

@@ -155,6 +155,11 @@ public class GestionBD : MonoBehaviour
             minutos = 59;
             horas--;
         }
+        if(horas < 0)
+        {
+            horas = 23;
+            dias--;
+        }
         TiempoRestanteText.text = dias.ToString()+" D "+horas.ToString("00")+":"+minutos.ToString("00")+":"+segundos.ToString("00"); 
     }
  }
@@ -192,10 +197,10 @@ public class GestionBD : MonoBehaviour
         string[] DatosTiempo = tiempo.text.Split('T');
         string[] Fecha = DatosTiempo[0].Split('-');
         string[] Hora = DatosTiempo[1].Split(':');
-      print(30 - int.Parse(Fecha[2])+" Days  "+(24 - int.Parse(Hora[0]))+":"+(59 - int.Parse(Hora[1]))+":"+(59 - int.Parse(Hora[2]))); 
+      print(30 - int.Parse(Fecha[2])+" Days  "+(23 - int.Parse(Hora[0]))+":"+(59 - int.Parse(Hora[1]))+":"+(59 - int.Parse(Hora[2]))); 
       dias = 30-int.Parse(Fecha[2]);
 
-      horas =  24 - int.Parse(Hora[0]);
+      horas =  23 - int.Parse(Hora[0]);
 
       minutos = 59 - int.Parse(Hora[1]);
 

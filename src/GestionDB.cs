@@ -48,12 +48,14 @@ public IEnumerator Login(string id,string host,string nombre,string mail) {
             yield return conexionone;
 
             string[] nDatos=conexionone.text.Split('|');
+            if(nDatos.Length>1){
             nick=nDatos[0];
             idPrisaLia=nDatos[1];
 
                WWW datos = new WWW("http://gamebackend.example/rewards/datos.php?uss="+WWW.EscapeURL(idPrisaLia));
             yield return datos;
             nivel=datos.text;
+            }
 
             GameObject.Find("AppManager").GetComponent<AppManager>().Inicio();
         

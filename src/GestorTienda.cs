@@ -194,6 +194,10 @@ public class GestorTienda : MonoBehaviour {
     //Boton Diamantes
     public void DiamantesGratisAnuncios()
     {
+        if (!rewardBasedVideoAd.IsLoaded())
+        {
+            LoadRewardBaseAd();
+        }
         StartCoroutine(ShowRewardBasedAd());
 
     }

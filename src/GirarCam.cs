@@ -29,19 +29,19 @@ public class GirarCam : MonoBehaviour {
 				permite = false;
                 StartCoroutine(Rotate(Vector3.forward, 90, duracion));
             }
-            if (Input.GetKeyDown(KeyCode.S))
+            else if (Input.GetKeyDown(KeyCode.S))
             {
                 Rotando = true;
 				permite = false;
                 StartCoroutine(Rotate(Vector3.left, 90, duracion));
             }
-            if (Input.GetKeyDown(KeyCode.D))
+            else if (Input.GetKeyDown(KeyCode.D))
             {
                 Rotando = true;
 				permite = false;
                 StartCoroutine(Rotate(Vector3.back, 90, duracion));
             }
-            if (Input.GetKeyDown(KeyCode.W))
+            else if (Input.GetKeyDown(KeyCode.W))
             {
                 Rotando = true;
 				permite = false;

@@ -30,7 +30,7 @@ public class MultiTextos : MonoBehaviour
 
     string English = "|CONTACT|CREDITS|CONFIGURATION|SOUND|LANGUAGE|DELETE DATA|ARE YOU SURE" +
         "|This is you,\nyou move with the gravity|And this is your goal,\nYou must get there|Turn the cube to the \n direction you want to fall|EXIT?" +
-        "|BEGINNING|Duel|Negotiations|Persecution|TACTICS|Unraveling|OVERCAST|OBSERVATION|Contact|ENCOUNTER|Assault|LOVE|Statement|REALITY|Betting|Decision|Execution|INVESTIGATION|Complication|Improvisation|Activity|Induction|Frenzy|Resurrection|Silence|Impatience|FINAL|SCALE|SATISFACTION|19.2" +
+        "|BEGINNING|Duel|Negotiations|Persecution|TACTICS|Unraveling|OVERCAST|OBSERVATION|Contact|ENCOUNTER|Assault|LOVE|Statement|REALITY|Betting|Decision|Execution|INVESTIGATION|Complication|Improvisation|Activity|Induction|Frenzy|Resurrection|Silence|Impatience|SCALE|FINAL|SATISFACTION|19.2" +
         "|Loading|USERNAME|PASSWORD|LOGIN|Forgot password?|SIGN UP|Remember account|BLOCK OF THE MONTH|PASSWORD RECOVERY|SEND E-MAIL" +
         "|PLAY THE CHALLENGE|ATTENTION,\nYOU HAVE ONLY ONE TRY|Play to qualify" +
         "|Level|TIME LEFT|INCORRECT DATA|Connection error|WELCOME|E-mail not valid|Missing data|Short password|very long user|very short user|You can't create more accounts|The user already exists|Check your e-mail|This e-mail doesn't exist|ERROR|MESSAGE SENT" +
@@ -50,11 +50,11 @@ public class MultiTextos : MonoBehaviour
     /// </summary>
     string Ruso = "|контакт|КРЕДИТЫ|КОНФИГУРАЦИЯ|звук|ЯЗЫК|УДАЛИТЬ ДАННЫЕ|ВЫ УВЕРЕНЫ" +
         "|Это вы,\n вы двигаетесь с\n силой тяжести|И это ваша цель, \n Вы должны\n попасть туда|Поверните куб внаправление,\nкоторое вы хотите упасть|Выход?" +
-        "|НАЧАЛО|Дуэль|Переговоры|Преследования|ТАКТИКА|Разоблачение|Облачное|НАБЛЮДЕНИЯ|Контакт|Подозрение|Нападение|люблю|Заявление|РЕАЛЬНОСТЬ|ставки|Решение|выполнение|РАССЛЕДОВАНИЕ|Усложнение|Импровизация|Деятельность|Индукция|неистовство|Воскресение|Друг|Нетерпение|конечный|уклон|удовлетворение|19.2|" +
+        "|НАЧАЛО|Дуэль|Переговоры|Преследования|ТАКТИКА|Разоблачение|Облачное|НАБЛЮДЕНИЯ|Контакт|Подозрение|Нападение|люблю|Заявление|РЕАЛЬНОСТЬ|ставки|Решение|выполнение|РАССЛЕДОВАНИЕ|Усложнение|Импровизация|Деятельность|Индукция|неистовство|Воскресение|Друг|Нетерпение|уклон|конечный|удовлетворение|19.2|" +
         "Загрузка|пользователь|ПАРОЛЬ|ВХОД|Забыли пароль?|входить|Запомнить учетную запись|БЛОК МЕСЯЦА|ВОССТАНОВЛЕНИЕ|ОТПРАВИТЬ E-MAIL|" +
         "ИГРАТЬ ПРОБЛЕМУ|ВНИМАНИЕ, \nYOU ТОЛЬКО ОДИН ТРИ|Играть, чтобы квалифицироваться" +
         "|LEVEL|время вышло|НЕПРАВИЛЬНЫЕ ДАННЫЕ|Ошибка подключения|ДОБРО ПОЖАЛОВАТЬ|E-mail недействителен|Отсутствующие данные|короткий пароль|очень длинный пользователь|очень короткий пользователь|Вы не можете создавать дополнительные учетные записи|Пользователь уже существует|Проверьте свой адрес электронной почты|Это электронное письмо не существует|ошибка|сообщение отправлено|" +
-        "СУМАСШЕСТВИЕ|нереальный|галлюцинация|ВНЕШНИЙ|МИРАЖ|бред|Утопия|паранойя|тишина x2|стазис|" +
+        "СУМАСШЕСТВИЕ|нереальный|паранойя|галлюцинация|ВНЕШНИЙ|МИРАЖ|бред|Утопия|тишина x2|стазис|" +
         "ПРИВЕТ!\n\nДОБРО ПОЖАЛОВАТЬ\nGRAVITY BLOCK...|...ВЫ СОБИРАЕТЕСЬ НАЧАТЬ ОРИГИНАЛЬНУЮ ГОЛОВОЛОМКУ...|...ПОЛНЫЕ СМЕШАННЫХ ЧУВСТВ...|...УДАЧА В ВАШЕЙ ПОЕЗДЕ" +
         "|МЫ СТАРТ!|бриллианты|разблокировать на|без рекламы|СМОТРЕТЬ РУЛЕТУ, ЧТОБЫ ВЫИГРАТЬ ПРИЗЫ!|Вернитесь в:|ВАМ НУЖНО ИНТЕРНЕТ ИГРАТЬ" +
         "|смотреть рекламу|свободно|СПИН!|БЕСПЛАТНЫЕ АЛМАЗЫ!|Вы можете снова закрутить рулетку" +
@@ -73,7 +73,7 @@ public class MultiTextos : MonoBehaviour
         "|正在加载|用户|密码|签到|恢复密码？|寄存器|记住帐户|月的块|检索帐户|发送邮件" +
         "|发挥挑战|注意，\n只有你有一个尝试|播放资格" +
         "|水平|剩余时间|不正确的数据|连接错误|欢迎|邮件无效|缺少数据|短密码|非常长的用户|非常短的用户|您无法创建更多帐户|用户已存在|检查您的电子邮件|此电子邮件不存在|错误|消息已发送" +
-        "|疯狂|虚幻|偏执|幻觉|外观|谵妄|蜃景|乌托邦|沉默 x2|狂喜" +
+        "|疯狂|虚幻|偏执|幻觉|外观|蜃景|谵妄|乌托邦|沉默 x2|狂喜" +
         "|您好!\n\n欢迎来到\nGRAVITY BLOCK...|...你将要开始一个原始的谜题...|...充满复杂情绪...|...祝你好运" +
         "|¡我们开始!|钻石|解锁|无广告|玩滚轮赢得奖品！|回来吧:|你需要互联网玩" +
         "|观看广告|自由|旋转！|免费钻石！|你可以再次旋转轮盘赌" +
@@ -148,7 +148,7 @@ public class MultiTextos : MonoBehaviour
         "|Você está gostando?|¡PONTUAR!|DEPOIS|¡OPTIMO!|Taxa com 5 estrelas e tomar 100 DIAMANTES GRÁTIS!|Obrigado! Sua opinião é muito importante, aproveite seus 100 diamantes|Opa, a pontuação não foi detectada. Tente novamente mais tarde|Tente novamente" +
         "|DE SUA POSIÇÃO VOCÊ ESTÁ EM {0} MOVIMENTOS PARA RESOLVER O ENIGMA|ESCOLHA A AJUDA QUE VOCÊ PREFERIR|AVANCE 3 PASSOS|DA SUA POSIÇÃO, AVANCE PARA O MEIO DA META ({0} ETAPAS)|RESOLVA O NÍVEL" +
         "|AGUA|AÇO|FOGO|INSANO|A AJUDA {0} NÃO ESTÁ DISPONÍVEL NESTE NÍVEL|RESTAURAR COMPRAS|COM SUCESSO!|VOCÊ NÃO TERÁ MAIS ANÚNCIOS|COMPRA BEM SUCEDIDA|OOPS!" +
-        "|novo mundo desbloqueado|VOCÊ PRECISA DE MAIS DIAMANTES|Você não pode usar a ajuda aqui|Puedes omitir este nivel gratis.Você pode pular este nível de graça";
+        "|novo mundo desbloqueado|VOCÊ PRECISA DE MAIS DIAMANTES|Você não pode usar a ajuda aqui|Você pode pular este nível de graça";
 
     /// <summary>
     /// Returns the phrase at index Frase in the language stored under the "IDIOMA" PlayerPrefs key.

@@ -151,6 +151,11 @@ public class NuevoControlGiro : MonoBehaviour
 
 	}
 
+	void OnDestroy()
+	{
+		NuevoSwipeManager.OnSwipeDetected -= OnSwipeDetected;
+	}
+
 	/// <summary>
 	/// Scripted first-game walkthrough. Each text waits for a click, and the camera animator is
 	/// stepped with the "evento" trigger. The player is let in only for the step that needs one

@@ -12,6 +12,11 @@ public class NuevoGiro : MonoBehaviour
         NuevoSwipeManager.OnSwipeDetected += OnSwipeDetected;
     }
 
+    void OnDestroy()
+    {
+        NuevoSwipeManager.OnSwipeDetected -= OnSwipeDetected;
+    }
+
     void Update()
     {
         if (NuevoSwipeManager.IsSwipingUp())

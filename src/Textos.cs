@@ -20,10 +20,8 @@ public class Textos : MonoBehaviour {
 	public TextMesh EstasSeguro;
 	public TextMesh Tutorial;//tutorial
 	public void Awake(){
-		// With no saved key, GetString returns an empty string, which matches none of the four
-		// blocks in Frases. In that case every call leaves all text untouched, whatever the public
-		// default in the Inspector says.
-		idioma = PlayerPrefs.GetString ("IDIOMA");
+		// With no saved key, the public default from the Inspector is kept.
+		idioma = PlayerPrefs.GetString ("IDIOMA", idioma);
 		// With no saved key, GetInt returns 0, which no case handles, so the first Frases call
 		// then writes nothing.
 		frase = PlayerPrefs.GetInt ("frase");

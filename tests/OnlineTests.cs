@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using GameServerStub;
 using UnityEngine;
@@ -91,6 +92,9 @@ public class OnlineTests : Prueba
         Assert.True(GameObject.Find("TiempoRestante").GetComponent<MeshRenderer>().enabled);
         Assert.True(g.IniciarSesionBoton.interactable && g.RegistrarUsuarioBoton.interactable && g.RecuperarCuentaBoton.interactable);
         Assert.StartsWith(30 - DateTime.Now.Day + " D ", g.TiempoRestanteText.text);
+        // The countdown reaches midnight, not an hour past it.
+        var resta = TimeSpan.Parse(g.TiempoRestanteText.text.Split(" D ")[1]);
+        Assert.InRange((DateTime.Today.AddDays(1) - DateTime.Now - resta).TotalSeconds, -1, 3);
         Assert.Equal(3, GameObject.Find("CuboMes").transform.childCount);
         string cuenta = g.TiempoRestanteText.text;
         Host.Run(1);
@@ -269,11 +273,13 @@ public class OnlineTests : Prueba
         editor.CubosPrefabs = new[] { e.Player, piedra, e.Meta };
         var pos = new[] { new Vector3(0, 2, 0), Vector3.zero, new Vector3(0, 2, 6) };
         for (int i = 0; i < 3; i++) Object.Instantiate(editor.CubosPrefabs[i], pos[i], Quaternion.identity).transform.parent = e.Nivel.transform;
+        // A coin has no block kind and is not saved.
+        Object.Instantiate(Host.Prefab(Cubo("Moneda", "coin")), new Vector3(0, 10, 0), Quaternion.identity).transform.parent = e.Nivel.transform;
         Host.KeyDown(KeyCode.G);
         Host.Run(0.3f);
         Assert.Equal("0|0|2|0|1|0|0|0|2|0|2|6|", Servidor.CuboMes);
 
-        for (int i = 2; i >= 0; i--) Object.Destroy(e.Nivel.transform.GetChild(i).gameObject);
+        for (int i = 3; i >= 0; i--) Object.Destroy(e.Nivel.transform.GetChild(i).gameObject);
         Host.KeyDown(KeyCode.C);
         Host.Run(0.3f);
         var nivel = e.Nivel.transform;
@@ -304,6 +310,7 @@ public class OnlineTests : Prueba
     [InlineData(false, "fb", "CHANGE NICK", "1")]
     [InlineData(false, "Google", "CHANGE NICK", "1")]
     [InlineData(true, "fb", "Ana", "4")]
+    [InlineData(false, "email", null, null)]
     public void Recompensas(bool existe, string host, string nick, string nivel)
     {
         string id = Unico();
@@ -323,7 +330,7 @@ public class OnlineTests : Prueba
         var lista = dm.Organizacion.transform;
         Assert.True(Host.RunUntil(() => lista.childCount == Servidor.Apps.Count, 3));
         Assert.Equal((nick, nivel), (db.nick, db.nivel));
-        Assert.Equal(Servidor.Rewards[id].IdInterno, db.idPrisaLia);
+        Assert.Equal(Servidor.Rewards.GetValueOrDefault(id)?.IdInterno, db.idPrisaLia);
         for (int i = 0; i < 2; i++)
         {
             var f = lista.GetChild(i);

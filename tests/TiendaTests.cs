@@ -175,6 +175,10 @@ public class TiendaTests : Prueba
             Assert.Equal(Texto(95), Aviso.message.text);
             Assert.Equal((25 * i).ToString(), TiendaMenu.DiamantesText.text);
         }
+        // A second video in the same visit.
+        TiendaMenu.DiamantesGratisAnuncios();
+        Host.Run(3);
+        Assert.Equal(100, PlayerPrefs.GetInt("diamantes"));
         SinErrores();
     }
 
