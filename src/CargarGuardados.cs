@@ -61,7 +61,7 @@ public class CargarGuardados : MonoBehaviour
                 // field, which stops the load partway through.
                 Vector3 Posiciones = new Vector3(float.Parse(platform[i + 1]), float.Parse(platform[i + 2]), float.Parse(platform[i + 3]));
                 transform.position = Posiciones;
-                GameObject ins = Instantiate(Ladrillos, Posiciones, transform.rotation) as GameObject;
+                GameObject ins = Instantiate(Ladrillos, Posiciones, transform.rotation);
                 ins.transform.parent = GameObject.Find("NIVEL").transform;
 
                 // This compares the raw field text, so "01" still selects Cubos[1] but keeps the

@@ -192,6 +192,6 @@ public class MultiTextos : MonoBehaviour
 
         // If no code matched, Resultado keeps the array from the previous call on this instance,
         // so the last language used is returned again.
-        return Resultado[Frase].ToString();
+        return Resultado[Frase];
     }
 }

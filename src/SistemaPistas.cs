@@ -60,10 +60,10 @@ public class SistemaPistas : MonoBehaviour
             General.DiamantesText.text = diamantes.ToString();
             General.Titulo.text = string.Format(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(105), pasos); 
             General.Descripcion.text = GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(106);
-            General.DescripcionPaso2.text = string.Format(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(108), (int)(pasos / 2)); 
+            General.DescripcionPaso2.text = string.Format(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(108), pasos / 2); 
             // Half-route price at 9 diamonds per step, with integer division rounding up: 7 steps
             // give (8 / 2) * 9 = 36.
-            General.PrecioPaso2.text = ((int)(pasos + 1) / 2 * 9).ToString();
+            General.PrecioPaso2.text = ((pasos + 1) / 2 * 9).ToString();
             // This equals pasos. Scene "4" with pasosTotal 20 and 10 steps gives (4 + 1) * 17 =
             // 85, then 10 * 85 / 20 = 42. A pasosTotal of 0 throws DivideByZeroException.
             int restante = pasosTotal - (pasosTotal - pasos);
@@ -107,10 +107,10 @@ public class SistemaPistas : MonoBehaviour
             print(string.Format("diamantes actual: {0} \n coste de la pista: {1}", diamantes, 16));
             diamantes -= 16;
         }
-        else if (pista == 2 && diamantes >= ((int)(pasos + 1) / 2 * 9))
+        else if (pista == 2 && diamantes >= ((pasos + 1) / 2 * 9))
         {
-            print(string.Format("diamantes actual: {0} \n coste de la pista: {1}", diamantes, (int)(pasos + 1) / 2 * 9));
-            diamantes -= (int)(pasos + 1) / 2 * 9;
+            print(string.Format("diamantes actual: {0} \n coste de la pista: {1}", diamantes, (pasos + 1) / 2 * 9));
+            diamantes -= (pasos + 1) / 2 * 9;
         }
         else if (pista == 3 && diamantes >= int.Parse(SceneManager.GetActiveScene().name) * 17)
         {
