@@ -204,12 +204,7 @@ public class GestorTienda : MonoBehaviour {
 
     IEnumerator ShowRewardBasedAd()
     {
-        yield return new WaitUntil(() =>
-        {
-            bool ready = true;
-
-            return rewardBasedVideoAd.IsLoaded() == ready;
-        });
+        yield return new WaitUntil(() => rewardBasedVideoAd.IsLoaded());
 
         rewardBasedVideoAd.Show();
     }
@@ -256,9 +251,7 @@ public class GestorTienda : MonoBehaviour {
     {
         GameObject.Find("Notificacion").GetComponent<NotificationExample>().ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(100), GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(95), 1);
 
-        int diamonds = PlayerPrefs.GetInt("diamantes");
-        diamonds += 25;
-        PlayerPrefs.SetInt("diamantes", diamonds);
+        PlayerPrefs.SetInt("diamantes", PlayerPrefs.GetInt("diamantes") + 25);
 
         if (SceneManager.GetActiveScene().name == "Menu")
         {

@@ -148,9 +148,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 		{
 			GameObject.Find("Notificacion").GetComponent<NotificationExample>().ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(100), GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(118), 0);
 
-			int diamonds = PlayerPrefs.GetInt("diamantes");
-			diamonds += 240;
-			PlayerPrefs.SetInt("diamantes", diamonds);
+			PlayerPrefs.SetInt("diamantes", PlayerPrefs.GetInt("diamantes") + 240);
 
 			
 
@@ -172,9 +170,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 			GameObject.Find("Notificacion").GetComponent<NotificationExample>().ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(100), GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(120), 0);
 
 
-			int diamonds = PlayerPrefs.GetInt("diamantes");
-			diamonds += 1680;
-			PlayerPrefs.SetInt("diamantes", diamonds);
+			PlayerPrefs.SetInt("diamantes", PlayerPrefs.GetInt("diamantes") + 1680);
 
 			
 
@@ -196,9 +192,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
 			GameObject.Find("Notificacion").GetComponent<NotificationExample>().ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(100), GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(118), 0);
 
 
-			int diamonds = PlayerPrefs.GetInt("diamantes");
-			diamonds += 3650;
-			PlayerPrefs.SetInt("diamantes", diamonds);
+			PlayerPrefs.SetInt("diamantes", PlayerPrefs.GetInt("diamantes") + 3650);
 
 			
 

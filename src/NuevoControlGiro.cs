@@ -1160,7 +1160,6 @@ public class NuevoControlGiro : MonoBehaviour
         }
 
 		PistasActivadas = true;
-        Quaternion quatY = Quaternion.Euler(grados);
     }
 
 

@@ -79,10 +79,7 @@ public class Puntuacion : MonoBehaviour
     {
 
         puntuando = true;
-        DateTime dt1970 = new DateTime(1970, 1, 9, 0, 0, 0);
         tiempoActual = System.DateTime.Now;
-        TimeSpan toNow = tiempoActual - dt1970;
-        double tiempoActualS = toNow.TotalSeconds;
 
 
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.prisalia.gravityblocklite");
@@ -125,10 +122,7 @@ public class Puntuacion : MonoBehaviour
                 {
 
                     puntuando = false;
-                    DateTime dt1970 = new DateTime(1970, 1, 9, 0, 0, 0);
                     tiempoActual = System.DateTime.Now;
-                    tiempoPulsado = tiempoActual - dt1970;
-                    tiempoPuntuado = 0;
 
                     Titulo.text = GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(69);
                     Descripcion.text = GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(103);
