@@ -41,11 +41,11 @@ public class DataManager : MonoBehaviour {
            using (WWW www = new WWW(enlaceImagen[a]))
             {
                 yield return www;
-                ImagenApp[a] = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                ImagenApp[a] = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
             }
             GameObject contenido = Instantiate(AppContenido);
             contenido.transform.parent = Organizacion.transform;
-            contenido.transform.localScale = new Vector3(1, 1, 1);
+            contenido.transform.localScale = Vector3.one;
            contenido.transform.GetChild(0).GetComponent<Image>().sprite=ImagenApp[a];
          contenido.transform.GetChild(1).transform.GetChild(1).GetComponent<Text>().text=NombreApp[a];
              contenido.transform.GetChild(1).transform.GetChild(2).GetComponent<Text>().text=DescripcionApp[a];

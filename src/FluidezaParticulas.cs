@@ -8,12 +8,11 @@ public class FluidezaParticulas : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		transform.position =  new Vector3(0,0,0);
-		transform.GetChild(0).transform.position =  new Vector3(0,0,0);
+		transform.position =  Vector3.zero;
+		transform.GetChild(0).transform.position =  Vector3.zero;
 
-		// (0,0,0,1) is the identity rotation.
-		transform.rotation = new Quaternion(0,0,0,1);
-		transform.GetChild(0).rotation = new Quaternion(0,0,0,1);
+		transform.rotation = Quaternion.identity;
+		transform.GetChild(0).rotation = Quaternion.identity;
 
 	}
 }

@@ -78,7 +78,7 @@ public class GirarCam : MonoBehaviour {
 
 	void Avanzar(){
 		// The cube is detached here, so resetting the parent does not move it.
-		transform.localEulerAngles = new Vector3(0,0,0);
+		transform.localEulerAngles = Vector3.zero;
 
 		Cubo.transform.parent = transform;
 		permite = true;

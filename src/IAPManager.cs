@@ -121,10 +121,10 @@ public class IAPManager : MonoBehaviour, IStoreListener
 			yield return null;
 		}
 
-		PlayerPrefs.SetString("precio240", m_StoreController.products.WithID("pack240").metadata.localizedPriceString);
-		PlayerPrefs.SetString("precio1680", m_StoreController.products.WithID("pack1680").metadata.localizedPriceString);
-		PlayerPrefs.SetString("precio3650", m_StoreController.products.WithID("pack3650").metadata.localizedPriceString);
-		PlayerPrefs.SetString("precioNo_Ads", m_StoreController.products.WithID("no_ads").metadata.localizedPriceString);
+		PlayerPrefs.SetString("precio240", m_StoreController.products.WithID(PRODUCT_240).metadata.localizedPriceString);
+		PlayerPrefs.SetString("precio1680", m_StoreController.products.WithID(PRODUCT_1680).metadata.localizedPriceString);
+		PlayerPrefs.SetString("precio3650", m_StoreController.products.WithID(PRODUCT_3650).metadata.localizedPriceString);
+		PlayerPrefs.SetString("precioNo_Ads", m_StoreController.products.WithID(PRODUCT_NO_ADS).metadata.localizedPriceString);
 
 		GameObject.Find("IAP").GetComponent<GestorTienda>().precio240 = PlayerPrefs.GetString("precio240");
 		GameObject.Find("IAP").GetComponent<GestorTienda>().precio1680 = PlayerPrefs.GetString("precio1680");

@@ -35,7 +35,7 @@ public class SelectLevel : MonoBehaviour {
 					} 
 				}
 				this.transform.localPosition = new Vector3 (177.92f, -40.35f, 1.726f);
-				this.transform.localScale = new Vector3 (1, 1, 1);
+				this.transform.localScale = Vector3.one;
 		}
 		}
 
