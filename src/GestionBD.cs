@@ -295,17 +295,17 @@ public class GestionBD : MonoBehaviour
             Debug.Log("Usuario o contraseña incorrecto");
         }else{
             //bien
-            string[] a  = conexion.text.Split ('|');
-            if(a.Length != 3)
+            string[] DatosUsuario  = conexion.text.Split ('|');
+            if(DatosUsuario.Length != 3)
             {
 
                 print("Error en la conexion");
             }
             else
             {
-                nombreUsuario= a[0];
-                idUser = int.Parse(a[1]);
-                email = a[2];
+                nombreUsuario= DatosUsuario[0];
+                idUser = int.Parse(DatosUsuario[1]);
+                email = DatosUsuario[2];
             }
             Notificacion.ShowNotification(GameObject.Find("TEXTOS").GetComponent<MultiTextos>().GetText(59), nombreUsuario, 3);
             

@@ -929,7 +929,7 @@ public class NuevoControlGiro : MonoBehaviour
 
 
 
-			Quaternion quatY = Quaternion.Euler(grados);
+			Quaternion quatGrados = Quaternion.Euler(grados);
 
 			if (GiroLibre)
 			{
@@ -988,7 +988,7 @@ public class NuevoControlGiro : MonoBehaviour
 			{
 				// The pivot eases toward the committed rotation. It only settles close enough for
 				// the rounded comparison after several frames.
-				transform.rotation = Quaternion.Lerp(transform.rotation, quatY, Time.deltaTime * velocidadRotacion);
+				transform.rotation = Quaternion.Lerp(transform.rotation, quatGrados, Time.deltaTime * velocidadRotacion);
 			}
 
 		}
